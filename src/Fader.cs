@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Fader : MonoBehaviour
+{
+	//sets fadeIn flag to false by default
+	private bool fadeIn = false;
+
+	//sets fadeOut flag to false by default
+	private bool fadeOut = false;
+
+	public void Update()
+	{
+		if (fadeOut)
+		{
+			// Lerp with a tiny t keeps alpha near 0, e.g. deltaTime 0.02 gives 0.5 * 0.0002 =
+			// 0.0001 each frame.
+			float target = Mathf.Lerp(0f, 0.5f, Time.deltaTime * 0.01f);
+
+			Color color = guiTexture.color;
+
+			float variable;
+
+			variable = target;
+
+			color.a = variable;
+
+			Color color2;
+
+			guiTexture.color = color2 = color;
+
+			// The fade-out stops once alpha reaches 0.48 or more.
+			if (!(guiTexture.color.a < 0.48f))
+			{
+				fadeOut = false;
+			}
+		}
+
+		if (fadeIn)
+		{
+			float target = Mathf.Lerp(0.5f, 0f, Time.deltaTime * 0.01f);
+
+			Color color = guiTexture.color;
+
+			float variable;
+
+			variable = target;
+
+			color.a = variable;
+
+			Color color2;
+
+			guiTexture.color = color2 = color;
+
+			// The fade-in stops once alpha is 0.02 or less.
+			if (!(guiTexture.color.a > 0.02f))
+			{
+				fadeIn = false;
+			}
+		}
+	}
+
+	public void FadeIn()
+	{
+		// Setting one direction clears the other so both never run in the same frame.
+		fadeIn = true;
+		fadeOut = false;
+	}
+
+	public void FadeOut()
+	{
+		fadeOut = true;
+		fadeIn = false;
+	}
+}

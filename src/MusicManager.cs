@@ -1,0 +1,113 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MusicManager : MonoBehaviour
+{
+	//assigns the clip for the passive music mp3 from within the unity editor
+
+	public AudioClip level1;
+
+	public AudioClip level2;
+
+	public AudioClip level3;
+
+	public AudioClip level4;
+
+	public AudioClip titles;
+
+	private bool sound = true;
+
+	public void Start()
+	{
+		//sets the music manager playing script as persistent across scenes
+		DontDestroyOnLoad(this);
+	}
+
+	//Obsolete method
+
+	public void Update()
+	{
+	}
+
+	//prompts toggle sound on/off
+
+	public void ToggleSound(bool @bool)
+	{
+		//sets 'bool' the let the toggle true/false decide if sound is playing
+
+		MusicManager self_ = this;
+
+		sound = @bool;
+
+		if (sound)
+		{
+			self_.StartMusic();
+		}
+		else
+		{
+			// Pause, not Stop, but StartMusic calls Play again, so turning sound back on restarts
+			// the clip.
+			audio.Pause();
+		}
+	}
+
+	//Method that starts each level with its corresponding music track
+	public void StartMusic()
+	{
+		//if sound is off, no music is started
+		if (!sound)
+		{
+			return;
+		}
+
+		int num;
+
+		num = Application.loadedLevel;
+
+		// Build index 1 is titles and indices 2 to 5 map to level1 to level4; other indices keep
+		// the current clip.
+		if (num == 1)
+		{
+			audio.clip = titles;
+
+			audio.Play();
+		}
+		else
+		{
+			if (num == 2)
+			{
+				audio.clip = level1;
+
+				audio.Play();
+			}
+			else
+			{
+				if (num == 3)
+				{
+					audio.clip = level2;
+
+					audio.Play();
+				}
+				else
+				{
+					if (num == 4)
+					{
+						audio.clip = level3;
+
+						audio.Play();
+					}
+					else
+					{
+						if (num == 5)
+						{
+							audio.clip = level4;
+
+							audio.Play();
+						}
+					}
+				}
+			}
+		}
+	}
+}

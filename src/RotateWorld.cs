@@ -1,0 +1,111 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RotateWorld : MonoBehaviour
+{
+    public float rotateSpeed;
+    public float ballRollSpeed;
+    public float modSpeed;
+    public float sinkRate;
+    public float floatRate;
+    public float groundLevel;
+    public Transform playerObj;
+
+    public RotateWorld()
+    {
+        rotateSpeed = 1f;
+        ballRollSpeed = 1f;
+        modSpeed = 1f;
+        sinkRate = 1f;
+        floatRate = 1f;
+    }
+
+    /// <summary>
+    /// Steering turns the world, and the ball gets the opposite rotation so it appears to roll
+    /// against the world's motion. Keys may combine, so diagonal input applies two rotations in one
+    /// frame.
+    /// </summary>
+    public void Update()
+    {
+        // flag records whether any key was held this frame; nothing reads it yet.
+        bool flag = false;
+        if (Input.GetKey("w"))
+        {
+            flag = true;
+            transform.Rotate(
+                Time.deltaTime * rotateSpeed * modSpeed * Vector3.left, Space.Self);
+            playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * -Vector3.left, Space.Self);
+        }
+
+        if (Input.GetKey("s"))
+        {
+            flag = true;
+            transform.Rotate(
+                Time.deltaTime * rotateSpeed * modSpeed * -Vector3.left, Space.Self);
+            playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * Vector3.left, Space.Self);
+        }
+
+        if (Input.GetKey("a"))
+        {
+            flag = true;
+            transform.Rotate(
+                Time.deltaTime * rotateSpeed * modSpeed * -Vector3.up, Space.Self);
+            playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * Vector3.up, Space.Self);
+        }
+
+        if (Input.GetKey("d"))
+        {
+            flag = true;
+            transform.Rotate(
+                Time.deltaTime * rotateSpeed * modSpeed * Vector3.up, Space.Self);
+            playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * -Vector3.up, Space.Self);
+        }
+    }
+
+    public void Start()
+    {
+        float z = playerObj.position.z;
+    }
+
+    /// <summary>
+    /// Moves the ball along +z by sinkRate per second, capped at groundLevel plus 1.5 times its
+    /// scale, so a bigger ball can travel further. With scale 2 and groundLevel 0 the cap is 3.
+    /// </summary>
+    public void Sink()
+    {
+        float z = playerObj.position.z + sinkRate * Time.deltaTime;
+        Vector3 position = playerObj.position;
+        position.z = z;
+        playerObj.position = position;
+        if (playerObj.position.z > groundLevel + playerObj.localScale.x * 1.5f)
+        {
+            z = groundLevel + playerObj.localScale.x * 1.5f;
+            position = playerObj.position;
+            position.z = z;
+            playerObj.position = position;
+        }
+    }
+
+    /// <summary>
+    /// Moves the ball back along -z at the same sinkRate, stopping at groundLevel; floatRate is not
+    /// used here.
+    /// </summary>
+    public void Float()
+    {
+        float z = playerObj.position.z - sinkRate * Time.deltaTime;
+        Vector3 position = playerObj.position;
+        position.z = z;
+        playerObj.position = position;
+        if (!(playerObj.position.z > groundLevel))
+        {
+            z = groundLevel;
+            position = playerObj.position;
+            position.z = z;
+            playerObj.position = position;
+        }
+    }
+
+    public void Main()
+    {
+    }
+}

@@ -1,0 +1,160 @@
+using UnityEngine;
+
+/// <summary>
+/// Single audio player for all effects, addressed by string name through PlayMyAudio.
+/// </summary>
+[System.Serializable]
+public class SoundManager : MonoBehaviour
+{
+    public AudioClip absorb_1;
+    public AudioClip absorb_2;
+    public AudioClip absorb_3;
+    public AudioClip absorb_4;
+    public AudioClip absorb_5;
+    public AudioClip speedUp;
+    public AudioClip speedDown;
+    public AudioClip explode_big;
+    public AudioClip explode_med;
+    public AudioClip explode_small;
+    public AudioClip wrongColor;
+    public AudioClip gong;
+    public AudioClip applause;
+    private bool sound;
+
+    public SoundManager()
+    {
+        sound = true;
+    }
+
+    public void Start()
+    {
+        // Kept across scene loads so the sound on/off state survives level changes; a scene that
+        // also contains a SoundManager would then hold two, and FindObjectOfType returns either.
+        Object.DontDestroyOnLoad(this);
+    }
+
+    public void Update()
+    {
+    }
+
+    public void ToggleSound(bool @bool)
+    {
+        sound = @bool;
+    }
+
+    /// <summary>
+    /// Answers a UI object's query by sending it the current state through SetSound, so a freshly
+    /// loaded toggle shows the right label.
+    /// </summary>
+    public void PingMe(GameObject obj)
+    {
+        obj.SendMessage("SetSound", sound);
+    }
+
+    /// <summary>
+    /// When sound is off every request is dropped rather than queued. Names must match exactly and
+    /// are case-sensitive; an unknown name plays nothing. PlayOneShot lets clips overlap, so rapid
+    /// absorbs stack instead of cutting each other off.
+    /// </summary>
+    public void PlayMyAudio(string theSound)
+    {
+        if (!sound)
+        {
+            return;
+        }
+
+        string text = theSound;
+        if (text == "absorb1")
+        {
+            audio.PlayOneShot(absorb_1);
+        }
+        else
+        {
+            if (text == "absorb2")
+            {
+                audio.PlayOneShot(absorb_2);
+            }
+            else
+            {
+                if (text == "absorb3")
+                {
+                    audio.PlayOneShot(absorb_3);
+                }
+                else
+                {
+                    if (text == "absorb4")
+                    {
+                        audio.PlayOneShot(absorb_4);
+                    }
+                    else
+                    {
+                        if (text == "absorb5")
+                        {
+                            audio.PlayOneShot(absorb_5);
+                        }
+                        else
+                        {
+                            if (text == "speedUp")
+                            {
+                                audio.PlayOneShot(speedUp);
+                            }
+                            else
+                            {
+                                if (text == "speedDown")
+                                {
+                                    audio.PlayOneShot(speedDown);
+                                }
+                                else
+                                {
+                                    if (text == "explodeBig")
+                                    {
+                                        audio.PlayOneShot(explode_big);
+                                    }
+                                    else
+                                    {
+                                        if (text == "explodeMedium")
+                                        {
+                                            audio.PlayOneShot(explode_med);
+                                        }
+                                        else
+                                        {
+                                            if (text == "explodeSmall")
+                                            {
+                                                audio.PlayOneShot(explode_small);
+                                            }
+                                            else
+                                            {
+                                                if (text == "wrongColor")
+                                                {
+                                                    audio.PlayOneShot(wrongColor);
+                                                }
+                                                else
+                                                {
+                                                    if (text == "gong")
+                                                    {
+                                                        audio.PlayOneShot(gong);
+                                                    }
+                                                    else
+                                                    {
+                                                        if (text == "applause")
+                                                        {
+                                                            audio.PlayOneShot(applause);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public void Main()
+    {
+    }
+}
