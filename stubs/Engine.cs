@@ -173,7 +173,7 @@ namespace UnityEngine
             quit = false;
             Time.timeScale = 1f;
             Application.loadedLevel = 0;
-            Application.pending = -1;
+            Application.pending.Clear();
             Input.ResetInputAxes();
             Input.mousePosition = default(Vector3);
             Physics.ignored.Clear();
@@ -203,13 +203,14 @@ namespace UnityEngine
                 }
             }
             Remove(o => o.doomed);
-            if (Application.isLoadingLevel)
+            List<int> loads = Application.pending.ToList();
+            Application.pending.Clear();
+            foreach (int level in loads)
             {
-                Application.loadedLevel = Application.pending;
-                Application.pending = -1;
+                Application.loadedLevel = level;
                 Remove(o => !Kept(o));
-                Console.WriteLine("Level loaded: " + Application.levels[Application.loadedLevel]);
-                Each(b => true, b => { }, "OnLevelWasLoaded", Application.loadedLevel);
+                Console.WriteLine("Level loaded: " + Application.levels[level]);
+                Each(b => true, b => { }, "OnLevelWasLoaded", level);
             }
             Input.keysDown.Clear();
             Input.mouseDown.Clear();
@@ -270,11 +271,12 @@ namespace UnityEngine
         // The scene order, a data file shipped with the game.
         internal static readonly List<string> levels =
             File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "levels.txt")).Where(line => line.Length > 0).ToList();
-        internal static int pending = -1;
+        // Loads asked for this frame, in order.
+        internal static readonly List<int> pending = new List<int>();
 
         public static int loadedLevel { get; internal set; }
 
-        public static bool isLoadingLevel => pending >= 0;
+        public static bool isLoadingLevel => pending.Count > 0;
 
         public static void LoadLevel(string name) => LoadLevel(levels.IndexOf(name));
 
@@ -283,7 +285,7 @@ namespace UnityEngine
         {
             if (index >= 0 && index < levels.Count)
             {
-                pending = index;
+                pending.Add(index);
             }
         }
 
