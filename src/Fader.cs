@@ -14,9 +14,8 @@ public class Fader : MonoBehaviour
 	{
 		if (fadeOut)
 		{
-			// Lerp with a tiny t keeps alpha near 0, e.g. deltaTime 0.02 gives 0.5 * 0.0002 =
-			// 0.0001 each frame.
-			float target = Mathf.Lerp(0f, 0.5f, Time.deltaTime * 0.01f);
+			// Each frame moves alpha a tiny fraction of the way from where it is toward 0.5.
+			float target = Mathf.Lerp(guiTexture.color.a, 0.5f, Time.deltaTime * 0.01f);
 
 			Color color = guiTexture.color;
 
@@ -39,7 +38,7 @@ public class Fader : MonoBehaviour
 
 		if (fadeIn)
 		{
-			float target = Mathf.Lerp(0.5f, 0f, Time.deltaTime * 0.01f);
+			float target = Mathf.Lerp(guiTexture.color.a, 0f, Time.deltaTime * 0.01f);
 
 			Color color = guiTexture.color;
 

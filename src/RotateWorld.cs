@@ -64,7 +64,7 @@ public class RotateWorld : MonoBehaviour
 
     public void Start()
     {
-        float z = playerObj.position.z;
+        groundLevel = playerObj.position.z;
     }
 
     /// <summary>
@@ -87,12 +87,11 @@ public class RotateWorld : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the ball back along -z at the same sinkRate, stopping at groundLevel; floatRate is not
-    /// used here.
+    /// Moves the ball back along -z by floatRate per second, stopping at groundLevel.
     /// </summary>
     public void Float()
     {
-        float z = playerObj.position.z - sinkRate * Time.deltaTime;
+        float z = playerObj.position.z - floatRate * Time.deltaTime;
         Vector3 position = playerObj.position;
         position.z = z;
         playerObj.position = position;

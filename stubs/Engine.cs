@@ -19,8 +19,9 @@ namespace UnityEngine
 
         public static implicit operator bool(Object obj) => !ReferenceEquals(obj, null) && obj.alive;
 
-        public static Object FindObjectOfType(Type type) =>
-            Engine.Live().FirstOrDefault(part => type.IsInstanceOfType(part));
+        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
+
+        public static Object[] FindObjectsOfType(Type type) => Engine.Live().Where(type.IsInstanceOfType).ToArray();
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
