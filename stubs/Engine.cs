@@ -225,6 +225,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Live().OfType<MonoBehaviour>().ToList())
             {
+                // Checked again: an earlier call in this pass may have hidden or removed it.
                 if (behaviour.alive && behaviour.gameObject.active && due(behaviour))
                 {
                     mark(behaviour);
