@@ -93,6 +93,8 @@ public class MainApp : MonoBehaviour
 
 		creditsMenu.SetActiveRecursively(false);
 
+		crediting = false;
+
 		winMenu.SetActiveRecursively(false);
 
 		//play level start audio if current level is not 0 or 1
@@ -202,9 +204,9 @@ public class MainApp : MonoBehaviour
 			}
 			else
 			{
-				//otherwise the MainApp scene is loaded
+				//otherwise the main menu is loaded; the MainApp scene's objects are kept already
 
-				Application.LoadLevel("MainApp");
+				Application.LoadLevel("MainMenu");
 			}
 		}
 	}

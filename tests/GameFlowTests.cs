@@ -109,7 +109,7 @@ public class GameFlowTests
     }
 
     [Fact]
-    public void ContinueLoadsTheNextLevelOnceAndMainAppAfterTheLastLevel()
+    public void ContinueLoadsTheNextLevelOnceAndTheMainMenuAfterTheLastLevel()
     {
         Application.LoadLevel("Level0");
         Engine.Frame();
@@ -126,7 +126,8 @@ public class GameFlowTests
         app.SendMessage("OnLevelWon");
         app.SendMessage("ContinueToNextLevel");
         Engine.Frame();
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal("titles", Source<MusicManager>().clip.name);
     }
 
     [Fact]
