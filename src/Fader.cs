@@ -19,15 +19,9 @@ public class Fader : MonoBehaviour
 
 			Color color = guiTexture.color;
 
-			float variable;
+			color.a = target;
 
-			variable = target;
-
-			color.a = variable;
-
-			Color color2;
-
-			guiTexture.color = color2 = color;
+			guiTexture.color = color;
 
 			// The fade-out stops once alpha reaches 0.48 or more.
 			if (!(guiTexture.color.a < 0.48f))
@@ -42,15 +36,9 @@ public class Fader : MonoBehaviour
 
 			Color color = guiTexture.color;
 
-			float variable;
+			color.a = target;
 
-			variable = target;
-
-			color.a = variable;
-
-			Color color2;
-
-			guiTexture.color = color2 = color;
+			guiTexture.color = color;
 
 			// The fade-in stops once alpha is 0.02 or less.
 			if (!(guiTexture.color.a > 0.02f))

@@ -29,15 +29,9 @@ public class Food : MonoBehaviour
 		//spins the pickup along the Y local axis
 		Vector3 euler = transform.localEulerAngles;
 
-		float variable;
+		euler.y = angle;
 
-		variable = angle;
-
-		euler.y = variable;
-
-		Vector3 euler2;
-
-		transform.localEulerAngles = euler2 = euler;
+		transform.localEulerAngles = euler;
 		// Lerp toward the centre moves a fraction of the remaining distance each frame, so the
 		// pickup slows as it arrives.
 		transform.position = Vector3.Lerp(transform.position, new Vector3(0, 0, 0.4f), Time.deltaTime * moveMod);

@@ -23,15 +23,9 @@ public class Menion : MonoBehaviour
 		//spins the Grey enemy along the z axis
 		Vector3 euler = transform.localEulerAngles;
 
-		float variable;
+		euler.z = angle;
 
-		variable = angle;
-
-		euler.z = variable;
-
-		Vector3 euler2;
-
-		transform.localEulerAngles = euler2 = euler;
+		transform.localEulerAngles = euler;
 		transform.position = Vector3.Lerp(transform.position, new Vector3(0, 0, 0.4f), Time.deltaTime * moveMod);
 	}
 

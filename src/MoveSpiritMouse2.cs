@@ -116,43 +116,23 @@ public class MoveSpiritMouse2 : MonoBehaviour
 			//LERP for color change on the RuneSpirit disk
 			if (!(conFade.renderer.material.color.a > 0f))
 			{
-				float target;
+				float target = Mathf.Min(proFade.renderer.material.color.a + 0.01f, 0.5f);
 
-				target = Mathf.Min(proFade.renderer.material.color.a + 0.01f, 0.5f);
+				Color color = proFade.renderer.material.color;
 
-				Color color;
+				color.a = target;
 
-				color = proFade.renderer.material.color;
-
-				float variable;
-
-				variable = target;
-
-				color.a = variable;
-
-				Color color2;
-
-				proFade.renderer.material.color = color2 = color;
+				proFade.renderer.material.color = color;
 			}
 			else
 			{
-				float target;
+				float target = Mathf.Max(conFade.renderer.material.color.a - 0.01f, 0f);
 
-				target = Mathf.Max(conFade.renderer.material.color.a - 0.01f, 0f);
+				Color color = conFade.renderer.material.color;
 
-				Color color;
+				color.a = target;
 
-				color = conFade.renderer.material.color;
-
-				float variable;
-
-				variable = target;
-
-				color.a = variable;
-
-				Color color2;
-
-				conFade.renderer.material.color = color2 = color;
+				conFade.renderer.material.color = color;
 			}
 		}
 		else
