@@ -41,9 +41,7 @@ public class Food : MonoBehaviour
 
 	public IEnumerator OnTriggerEnter(Collider other)
 	{
-		object component;
-
-		component = other.gameObject.GetComponent(typeof(Player));
+		object component = other.gameObject.GetComponent(typeof(Player));
 
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(component))
 		{
@@ -63,16 +61,12 @@ public class Food : MonoBehaviour
 				}
 			}
 
-			GameObject newExplosion = null;
-
-			newExplosion = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+			GameObject newExplosion = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
 
 			// One frame of emission before emission is switched off gives a short burst.
 			yield return new WaitForSeconds(0.01f);
 
-			object particles;
-
-			particles = newExplosion.GetComponent(typeof(ParticleEmitter));
+			object particles = newExplosion.GetComponent(typeof(ParticleEmitter));
 
 			if (Boo.Lang.Runtime.RuntimeServices.ToBool(particles))
 			{
@@ -87,8 +81,6 @@ public class Food : MonoBehaviour
 
 			if (mType == 20)
 			{
-				object obj2;
-
 				if (Boo.Lang.Runtime.RuntimeServices.ToBool(soundManager))
 				{
 					UnityScript.Lang.UnityRuntimeServices.Invoke(soundManager, "PlayMyAudio", new object[] { "explodeBig" }, typeof(MonoBehaviour));
@@ -96,7 +88,7 @@ public class Food : MonoBehaviour
 
 				// The celebration is spawned at this pickup's position and its Go coroutine is
 				// started by reflective call.
-				obj2 = Instantiate(celebration, transform.position, transform.rotation);
+				object obj2 = Instantiate(celebration, transform.position, transform.rotation);
 
 				UnityScript.Lang.UnityRuntimeServices.Invoke(obj2, "Go", new object[] { }, typeof(MonoBehaviour));
 			}

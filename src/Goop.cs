@@ -23,9 +23,7 @@ public class Goop : MonoBehaviour
 		{
 			world.modSpeed = speedMod;
 
-			object soundManager;
-
-			soundManager = FindObjectOfType(typeof(SoundManager));
+			object soundManager = FindObjectOfType(typeof(SoundManager));
 
 			// speedMod above 1 plays the speed-up sound, below 1 the slow-down sound, and exactly
 			// 1 plays nothing.

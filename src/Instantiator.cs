@@ -17,8 +17,6 @@ public class Instantiator : MonoBehaviour
 		//only instantiates an object if the rate timer has passed
 		if (!(timer < rate))
 		{
-			GameObject newObj = null;
-
 			//randomizes from which side of the screen the pickup spawns
 			int r = UnityEngine.Random.Range(0, 4);
 
@@ -58,7 +56,7 @@ public class Instantiator : MonoBehaviour
 				}
 			}
 
-			newObj = (GameObject)Instantiate(obj, pos, transform.rotation);
+			Instantiate(obj, pos, transform.rotation);
 
 			//restarts timer
 			timer = 0f;

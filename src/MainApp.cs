@@ -100,9 +100,7 @@ public class MainApp : MonoBehaviour
 		//play level start audio if current level is not 0 or 1
 		if (Application.loadedLevel > 1)
 		{
-			SoundManager soundManager;
-
-			soundManager = (SoundManager)FindObjectOfType(typeof(SoundManager));
+			SoundManager soundManager = (SoundManager)FindObjectOfType(typeof(SoundManager));
 
 			if (Boo.Lang.Runtime.RuntimeServices.ToBool(soundManager))
 			{
@@ -110,9 +108,7 @@ public class MainApp : MonoBehaviour
 			}
 		}
 		
-		MusicManager musicManager;
-
-		musicManager = (MusicManager)FindObjectOfType(typeof(MusicManager));
+		MusicManager musicManager = (MusicManager)FindObjectOfType(typeof(MusicManager));
 
 		//begins playing music
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(musicManager))

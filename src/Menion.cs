@@ -52,16 +52,12 @@ public class Menion : MonoBehaviour
 			{
 				if (!Boo.Lang.Runtime.RuntimeServices.ToBool(goop))
 				{
-					GameObject newExplosion = null;
-
-					newExplosion = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+					GameObject newExplosion = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
 
 					// One frame of emission before emission is switched off gives a short burst.
 					yield return new WaitForSeconds(0.01f);
 
-					object particles;
-
-					particles = newExplosion.GetComponent(typeof(ParticleEmitter));
+					object particles = newExplosion.GetComponent(typeof(ParticleEmitter));
 
 					if (Boo.Lang.Runtime.RuntimeServices.ToBool(particles))
 					{

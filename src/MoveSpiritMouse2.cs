@@ -92,9 +92,7 @@ public class MoveSpiritMouse2 : MonoBehaviour
 
 	public void OnEffect(int t)
 	{
-		float num;
-
-		num = 0f;
+		float num = 0f;
 
 		//for SoundManager class
 		SoundManager soundManager = (SoundManager)FindObjectOfType(typeof(SoundManager));

@@ -36,13 +36,11 @@ public class MusicManager : MonoBehaviour
 	{
 		//sets 'bool' the let the toggle true/false decide if sound is playing
 
-		MusicManager self_ = this;
-
 		sound = @bool;
 
 		if (sound)
 		{
-			self_.StartMusic();
+			StartMusic();
 		}
 		else
 		{
@@ -61,9 +59,7 @@ public class MusicManager : MonoBehaviour
 			return;
 		}
 
-		int num;
-
-		num = Application.loadedLevel;
+		int num = Application.loadedLevel;
 
 		// Build index 1 is titles and indices 2 to 5 map to level1 to level4; other indices keep
 		// the current clip.

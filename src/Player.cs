@@ -48,8 +48,7 @@ public class Player : MonoBehaviour
                 if (!(newSize > 0.1f))
                 {
                     if (Boo.Lang.Runtime.RuntimeServices.ToBool(soundManager)) UnityScript.Lang.UnityRuntimeServices.Invoke(soundManager, "PlayMyAudio", new object[]{"explodeMedium"}, typeof(MonoBehaviour));
-                    GameObject explosionObj = null;
-                    explosionObj = (GameObject)Object.Instantiate(explosion, transform.position, transform.rotation);
+                    GameObject explosionObj = (GameObject)Object.Instantiate(explosion, transform.position, transform.rotation);
                     // Waits briefly so the explosion emits a first burst before emission is
                     // switched off.
                     yield return new WaitForSeconds(0.01f);

@@ -47,32 +47,31 @@ public class QuoteControl : MonoBehaviour
     public void SetQuote()
     {
         int num = Random.Range(0, 5);
-        int num2 = num;
-        if (num2 == 0)
+        if (num == 0)
         {
             guiText.text = quote1;
         }
         else
         {
-            if (num2 == 1)
+            if (num == 1)
             {
                 guiText.text = quote2;
             }
             else
             {
-                if (num2 == 2)
+                if (num == 2)
                 {
                     guiText.text = quote3;
                 }
                 else
                 {
-                    if (num2 == 3)
+                    if (num == 3)
                     {
                         guiText.text = quote4;
                     }
                     else
                     {
-                        if (num2 == 4)
+                        if (num == 4)
                         {
                             guiText.text = quote5;
                         }

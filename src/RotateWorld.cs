@@ -27,11 +27,8 @@ public class RotateWorld : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        // flag records whether any key was held this frame; nothing reads it yet.
-        bool flag = false;
         if (Input.GetKey("w"))
         {
-            flag = true;
             transform.Rotate(
                 Time.deltaTime * rotateSpeed * modSpeed * Vector3.left, Space.Self);
             playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * -Vector3.left, Space.Self);
@@ -39,7 +36,6 @@ public class RotateWorld : MonoBehaviour
 
         if (Input.GetKey("s"))
         {
-            flag = true;
             transform.Rotate(
                 Time.deltaTime * rotateSpeed * modSpeed * -Vector3.left, Space.Self);
             playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * Vector3.left, Space.Self);
@@ -47,7 +43,6 @@ public class RotateWorld : MonoBehaviour
 
         if (Input.GetKey("a"))
         {
-            flag = true;
             transform.Rotate(
                 Time.deltaTime * rotateSpeed * modSpeed * -Vector3.up, Space.Self);
             playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * Vector3.up, Space.Self);
@@ -55,7 +50,6 @@ public class RotateWorld : MonoBehaviour
 
         if (Input.GetKey("d"))
         {
-            flag = true;
             transform.Rotate(
                 Time.deltaTime * rotateSpeed * modSpeed * Vector3.up, Space.Self);
             playerObj.Rotate(Time.deltaTime * ballRollSpeed * modSpeed * -Vector3.up, Space.Self);

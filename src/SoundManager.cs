@@ -63,80 +63,79 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        string text = theSound;
-        if (text == "absorb1")
+        if (theSound == "absorb1")
         {
             audio.PlayOneShot(absorb_1);
         }
         else
         {
-            if (text == "absorb2")
+            if (theSound == "absorb2")
             {
                 audio.PlayOneShot(absorb_2);
             }
             else
             {
-                if (text == "absorb3")
+                if (theSound == "absorb3")
                 {
                     audio.PlayOneShot(absorb_3);
                 }
                 else
                 {
-                    if (text == "absorb4")
+                    if (theSound == "absorb4")
                     {
                         audio.PlayOneShot(absorb_4);
                     }
                     else
                     {
-                        if (text == "absorb5")
+                        if (theSound == "absorb5")
                         {
                             audio.PlayOneShot(absorb_5);
                         }
                         else
                         {
-                            if (text == "speedUp")
+                            if (theSound == "speedUp")
                             {
                                 audio.PlayOneShot(speedUp);
                             }
                             else
                             {
-                                if (text == "speedDown")
+                                if (theSound == "speedDown")
                                 {
                                     audio.PlayOneShot(speedDown);
                                 }
                                 else
                                 {
-                                    if (text == "explodeBig")
+                                    if (theSound == "explodeBig")
                                     {
                                         audio.PlayOneShot(explode_big);
                                     }
                                     else
                                     {
-                                        if (text == "explodeMedium")
+                                        if (theSound == "explodeMedium")
                                         {
                                             audio.PlayOneShot(explode_med);
                                         }
                                         else
                                         {
-                                            if (text == "explodeSmall")
+                                            if (theSound == "explodeSmall")
                                             {
                                                 audio.PlayOneShot(explode_small);
                                             }
                                             else
                                             {
-                                                if (text == "wrongColor")
+                                                if (theSound == "wrongColor")
                                                 {
                                                     audio.PlayOneShot(wrongColor);
                                                 }
                                                 else
                                                 {
-                                                    if (text == "gong")
+                                                    if (theSound == "gong")
                                                     {
                                                         audio.PlayOneShot(gong);
                                                     }
                                                     else
                                                     {
-                                                        if (text == "applause")
+                                                        if (theSound == "applause")
                                                         {
                                                             audio.PlayOneShot(applause);
                                                         }

@@ -22,9 +22,8 @@ public class WorldInstantiator : MonoBehaviour
     {
         if (!(timer < rate))
         {
-            GameObject val = null;
             Vector3 position = Random.onUnitSphere * 7.8f + world.transform.position;
-            val = (GameObject)Object.Instantiate(obj, position,
+            GameObject val = (GameObject)Object.Instantiate(obj, position,
                 transform.rotation);
             val.transform.parent = world.transform;
             // Resetting to zero rather than subtracting rate drops the overshoot, so spawns drift
