@@ -29,27 +29,27 @@ public class Instantiator : MonoBehaviour
 				// The spawn edge is x = ±8 or y = ±6, with the other coordinate random along that
 				// edge.
 				pos.x = -8;
-				pos.y = UnityEngine.Random.Range(6f * -1, 6f);
+				pos.y = UnityEngine.Random.Range(-6f, 6f);
 			}
 			else
 			{
 				if (r == 1)
 				{
 					pos.x = 8;
-					pos.y = UnityEngine.Random.Range(6f * -1, 6f);
+					pos.y = UnityEngine.Random.Range(-6f, 6f);
 				}
 				else
 				{
 					if (r == 2)
 					{
-						pos.x = UnityEngine.Random.Range(8f * -1, 8f);
+						pos.x = UnityEngine.Random.Range(-8f, 8f);
 						pos.y = 6;
 					}
 					else
 					{
 						if (r == 3)
 						{
-							pos.x = UnityEngine.Random.Range(8f * -1, 8f);
+							pos.x = UnityEngine.Random.Range(-8f, 8f);
 							pos.y = -6;
 						}
 					}

@@ -44,9 +44,9 @@ public class MoveButterfly : MonoBehaviour
 
 	public void FixedUpdate()
 	{
-		if ((bool)spirit)
+		if (spirit)
 		{
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
 				// Normalizing gives a constant speed of followSpeed however far away the spirit
 				// is; zero distance gives a zero vector.

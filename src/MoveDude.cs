@@ -20,7 +20,7 @@ public class MoveDude : MonoBehaviour
 
 		if (Input.GetKey("w"))
 		{
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
 				rigidbody.velocity = Vector3.up * moveSpeed;
 			}
@@ -30,9 +30,9 @@ public class MoveDude : MonoBehaviour
 
 		if (Input.GetKey("s"))
 		{
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
-				rigidbody.velocity = Vector3.up * (moveSpeed * -1);
+				rigidbody.velocity = Vector3.up * -moveSpeed;
 			}
 		}
 
@@ -40,7 +40,7 @@ public class MoveDude : MonoBehaviour
 
 		if (Input.GetKey("a"))
 		{
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
 				rigidbody.velocity = Vector3.left * moveSpeed;
 			}
@@ -50,10 +50,10 @@ public class MoveDude : MonoBehaviour
 
 		if (Input.GetKey("d"))
 		{
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
 				// Negated left is right.
-				rigidbody.velocity = Vector3.left * (moveSpeed * -1);
+				rigidbody.velocity = Vector3.left * -moveSpeed;
 			}
 		}
 	}
