@@ -41,9 +41,9 @@ public class Food : MonoBehaviour
 
 	public IEnumerator OnTriggerEnter(Collider other)
 	{
-		object component = other.gameObject.GetComponent(typeof(Player));
+		object player = other.gameObject.GetComponent(typeof(Player));
 
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(component))
+		if (Boo.Lang.Runtime.RuntimeServices.ToBool(player))
 		{
 			// The effect is sent before the size check, so every touch of the black pickup grows
 			// or shrinks the spirit.
@@ -88,9 +88,9 @@ public class Food : MonoBehaviour
 
 				// The celebration is spawned at this pickup's position and its Go coroutine is
 				// started by reflective call.
-				object obj2 = Instantiate(celebration, transform.position, transform.rotation);
+				object newCelebration = Instantiate(celebration, transform.position, transform.rotation);
 
-				UnityScript.Lang.UnityRuntimeServices.Invoke(obj2, "Go", new object[] { }, typeof(MonoBehaviour));
+				UnityScript.Lang.UnityRuntimeServices.Invoke(newCelebration, "Go", new object[] { }, typeof(MonoBehaviour));
 			}
 			else
 			{

@@ -92,7 +92,7 @@ public class MoveSpiritMouse2 : MonoBehaviour
 
 	public void OnEffect(int t)
 	{
-		float num = 0f;
+		float newSize = 0f;
 
 		//for SoundManager class
 		SoundManager soundManager = (SoundManager)FindObjectOfType(typeof(SoundManager));
@@ -106,7 +106,7 @@ public class MoveSpiritMouse2 : MonoBehaviour
 			}
 
 			//increases size of the runespirit
-			num = Mathf.Min(transform.localScale.x + 0.1f, oSize);
+			newSize = Mathf.Min(transform.localScale.x + 0.1f, oSize);
 
 			// mouseFollowSpeed grows without an upper limit on every match.
 			mouseFollowSpeed += 0.05f;
@@ -142,7 +142,7 @@ public class MoveSpiritMouse2 : MonoBehaviour
 			}
 
 			// A mismatch shrinks the spirit by 0.2, never below 0.3, e.g. 0.4 → 0.3.
-			num = Mathf.Max(transform.localScale.x - 0.2f, 0.3f);
+			newSize = Mathf.Max(transform.localScale.x - 0.2f, 0.3f);
 
 			mouseFollowSpeed = Mathf.Max(mouseFollowSpeed - 0.02f, 0.005f);
 
@@ -150,6 +150,6 @@ public class MoveSpiritMouse2 : MonoBehaviour
 			penaltyCounter = 0f;
 		}
 
-		transform.localScale = new Vector3(num, num, num);
+		transform.localScale = new Vector3(newSize, newSize, newSize);
 	}
 }

@@ -32,11 +32,11 @@ public class MusicManager : MonoBehaviour
 
 	//prompts toggle sound on/off
 
-	public void ToggleSound(bool @bool)
+	public void ToggleSound(bool soundOn)
 	{
-		//sets 'bool' the let the toggle true/false decide if sound is playing
+		//sets 'soundOn' to let the toggle true/false decide if sound is playing
 
-		sound = @bool;
+		sound = soundOn;
 
 		if (sound)
 		{
@@ -59,11 +59,11 @@ public class MusicManager : MonoBehaviour
 			return;
 		}
 
-		int num = Application.loadedLevel;
+		int level = Application.loadedLevel;
 
 		// Build index 1 is titles and indices 2 to 5 map to level1 to level4; other indices keep
 		// the current clip.
-		if (num == 1)
+		if (level == 1)
 		{
 			audio.clip = titles;
 
@@ -71,7 +71,7 @@ public class MusicManager : MonoBehaviour
 		}
 		else
 		{
-			if (num == 2)
+			if (level == 2)
 			{
 				audio.clip = level1;
 
@@ -79,7 +79,7 @@ public class MusicManager : MonoBehaviour
 			}
 			else
 			{
-				if (num == 3)
+				if (level == 3)
 				{
 					audio.clip = level2;
 
@@ -87,7 +87,7 @@ public class MusicManager : MonoBehaviour
 				}
 				else
 				{
-					if (num == 4)
+					if (level == 4)
 					{
 						audio.clip = level3;
 
@@ -95,7 +95,7 @@ public class MusicManager : MonoBehaviour
 					}
 					else
 					{
-						if (num == 5)
+						if (level == 5)
 						{
 							audio.clip = level4;
 

@@ -41,37 +41,37 @@ public class QuoteControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Random.Range with int bounds excludes the upper bound, so num is 0 to 4 and every branch is
-    /// reachable; adding a quote means raising the 5.
+    /// Random.Range with int bounds excludes the upper bound, so quoteIndex is 0 to 4 and every branch
+    /// is reachable; adding a quote means raising the 5.
     /// </summary>
     public void SetQuote()
     {
-        int num = Random.Range(0, 5);
-        if (num == 0)
+        int quoteIndex = Random.Range(0, 5);
+        if (quoteIndex == 0)
         {
             guiText.text = quote1;
         }
         else
         {
-            if (num == 1)
+            if (quoteIndex == 1)
             {
                 guiText.text = quote2;
             }
             else
             {
-                if (num == 2)
+                if (quoteIndex == 2)
                 {
                     guiText.text = quote3;
                 }
                 else
                 {
-                    if (num == 3)
+                    if (quoteIndex == 3)
                     {
                         guiText.text = quote4;
                     }
                     else
                     {
-                        if (num == 4)
+                        if (quoteIndex == 4)
                         {
                             guiText.text = quote5;
                         }

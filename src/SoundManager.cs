@@ -37,9 +37,9 @@ public class SoundManager : MonoBehaviour
     {
     }
 
-    public void ToggleSound(bool @bool)
+    public void ToggleSound(bool soundOn)
     {
-        sound = @bool;
+        sound = soundOn;
     }
 
     /// <summary>

@@ -23,9 +23,9 @@ public class WorldInstantiator : MonoBehaviour
         if (!(timer < rate))
         {
             Vector3 position = Random.onUnitSphere * 7.8f + world.transform.position;
-            GameObject val = (GameObject)Object.Instantiate(obj, position,
+            GameObject newObj = (GameObject)Object.Instantiate(obj, position,
                 transform.rotation);
-            val.transform.parent = world.transform;
+            newObj.transform.parent = world.transform;
             // Resetting to zero rather than subtracting rate drops the overshoot, so spawns drift
             // slightly later than every rate seconds.
             timer = 0f;
